@@ -26,8 +26,8 @@ namespace UnityStandardAssets.Vehicles.Car
 		{ origRotation = transform.localRotation; } 
 
 		/// <summary>
-		/// The scene name is read every frame. steeringWheelRot is looked up only in scene "teste",
-		/// by the name CameraExterna, and is cleared in any other scene.
+		/// The scene name is read every frame. steeringWheelRot is looked up by the name CameraExterna
+		/// in scene "teste", and in scene "Cenario" with AndroidMode; it is cleared in any other case.
 		/// </summary>
 		void Update () 
 		{
@@ -35,8 +35,8 @@ namespace UnityStandardAssets.Vehicles.Car
 			// puxar a cena do jogo..
 			CenaAtualNome = Application.loadedLevelName.ToString();
 			
-				// puxar variavel da cena teste
-				if (CenaAtualNome == "teste") 
+				// puxar variavel da cena teste (ou Cenario no modo mobile)
+				if (CenaAtualNome == "teste" || (AndroidMode && CenaAtualNome == "Cenario")) 
 				{ if (!steeringWheelRot) { steeringWheelRot = GameObject.Find("CameraExterna").transform; } }
 			
 				else { steeringWheelRot = null; }
