@@ -171,7 +171,8 @@ public static class Program
 		return button;
 	}
 
-	static AudioClip Som(string nome) { return new AudioClip { name = nome }; }
+	// A blank clip of one second.
+	static AudioClip Som(string nome) { return new AudioClip { name = nome, length = 1 }; }
 
 	static GameObject Objeto(string nome, Transform pai = null, float x = 0, float y = 0, float z = 0)
 	{

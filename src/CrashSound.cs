@@ -63,6 +63,10 @@ public class CrashSound : MonoBehaviour {
 	// Tocar o som enquanto estiver colidindo com o chao(como drag). exemplo: speed2 crash no aspalto
 	void OnCollisionStay( Collision coll )
 	{
+		// OnCollisionStay fires every physics step while touching, so a drag clip starts only
+		// when the source has nothing playing.
+		if (source.isPlaying)
+			return;
 		
 		// colizao
 		source.pitch = Random.Range(lowPitchRange,highPitchRange);
@@ -70,8 +74,6 @@ public class CrashSound : MonoBehaviour {
 		
 		if (coll.relativeVelocity.magnitude < velocityClipSplit) 
 		{
-			// OnCollisionStay fires every physics step while touching, so a new one-shot starts
-			// each step.
 			source.PlayOneShot( crashSoftDraging, volume );
 		}
 		else

@@ -111,7 +111,7 @@ public class WowCamera : MonoBehaviour {
 			if (cCtrl.GetComponent<CarController>().PC)
 			{		
 				// Alterar zoom da camera baseado no scroll do mouse
-				distance -= Input.GetAxis ("Mouse ScrollWheel")  * Time.deltaTime * zoomRate * Mathf.Abs (desiredDistance);
+				distance = Mathf.Clamp(distance - Input.GetAxis ("Mouse ScrollWheel")  * Time.deltaTime * zoomRate * Mathf.Abs (desiredDistance), minDistance, maxDistance);
 			}
 					
 				else if (cCtrl.GetComponent<CarController>().ANDROID)

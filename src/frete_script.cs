@@ -149,13 +149,13 @@ public class frete_script : MonoBehaviour {
 		CaminhaoAtual.position = Local_CaminhaoFreteStart.position;
 		CaminhaoAtual.rotation = Local_CaminhaoFreteStart.rotation;
 
-		Instantiate(Frete_CargasArticuladas[FreteLocal_Selecionado],Local_FreteStart.position,Local_FreteStart.rotation);
+		GameObject cargaNova = Instantiate(Frete_CargasArticuladas[FreteLocal_Selecionado],Local_FreteStart.position,Local_FreteStart.rotation) as GameObject;
 
 			Frete_State = true;
 
-			// Takes the first object tagged "Carga" that is found. This assumes the spawned cargo
-			// is the only one.
-			CargAtual = GameObject.FindGameObjectWithTag("Carga").transform;
+			// Takes the cargo just spawned: a cancelled one may still be waiting for its delayed
+			// destroy.
+			CargAtual = cargaNova.transform;
 						
 			new WaitForSeconds(1f);
 
@@ -186,12 +186,12 @@ public class frete_script : MonoBehaviour {
 			CaminhaoAtual.position = Local_CaminhaoFreteStart.position;
 			CaminhaoAtual.rotation = Local_CaminhaoFreteStart.rotation;
 			
-			Instantiate(Frete_CargasNaoArticuladas[FreteLocal_Selecionado],Local_ChassiFrete.position,Local_ChassiFrete.rotation);
+			GameObject cargaNova = Instantiate(Frete_CargasNaoArticuladas[FreteLocal_Selecionado],Local_ChassiFrete.position,Local_ChassiFrete.rotation) as GameObject;
 			
 			Frete_State = true;
 			
 
-			CargAtual = GameObject.FindGameObjectWithTag("Carga").transform;				
+			CargAtual = cargaNova.transform;				
 			new WaitForSeconds(1f);
 
 			
@@ -227,8 +227,9 @@ public class frete_script : MonoBehaviour {
 			CaminhaoAtual.GetComponent<ConfigurableJoint>().connectedBody =Frete_Null.rigidbody;
 		}
 
-		// The cargo is removed after a one-second delay.
-		Destroy(CargAtual.gameObject,1f);
+		// The cargo, if there is one, is removed after a one-second delay.
+		if(CargAtual)
+			Destroy(CargAtual.gameObject,1f);
 
 	}
 	public void CancelarFreteNaoArticulado() {
@@ -252,7 +253,8 @@ public class frete_script : MonoBehaviour {
 
 
 			
-		Destroy(CargAtual.gameObject,1f);
+		if(CargAtual)
+			Destroy(CargAtual.gameObject,1f);
 		
 	}
 
@@ -276,8 +278,10 @@ public class frete_script : MonoBehaviour {
 	void OnTriggerExit(Collider CaminhaoJogo) {
 		if(CaminhaoJogo.transform.tag == "Truck") {
 		   
-			// Leaving the zone stops the count. TempoEspera keeps its value.
+			// Leaving the zone stops the count, resets it and hides the bar.
 			freteSensor = false;
+			TempoEspera = 0;
+			barraFrete[0].gameObject.active = false;
 
 			
 

@@ -15,10 +15,12 @@ public class horn_Truck : MonoBehaviour {
 	void Update () {
 
 
-		// While pressed, a new copy of the clip starts each frame. On release, Stop cuts them all.
+		// While pressed, the clip starts again each time it ends. On release, Stop cuts it.
 		// atualHorn indexes HornList.
-		if(bntHornPress)
-			GetComponent<AudioSource>().audio.PlayOneShot(HornList[atualHorn]);
+		if(bntHornPress) {
+			if(!GetComponent<AudioSource>().audio.isPlaying)
+				GetComponent<AudioSource>().audio.PlayOneShot(HornList[atualHorn]);
+		}
 		else
 			GetComponent<AudioSource>().audio.Stop();
 	

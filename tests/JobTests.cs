@@ -193,19 +193,21 @@ public class JobTests
 	}
 
 	[Fact]
-	public void HornPlaysEveryFrameUntilPressedAgain()
+	public void HornPlaysOneClipAtATimeUntilPressedAgain()
 	{
 		string[] shown = Play("""
 			click bnt_Buzina
 			wait 0.1
 			show bnt_Buzina AudioSource oneShot
 			show bnt_Buzina AudioSource oneShots
+			wait 1
+			show bnt_Buzina AudioSource oneShots
 			click bnt_Buzina
 			wait 0.1
 			show bnt_Buzina AudioSource oneShot
 			show bnt_Buzina AudioSource oneShots
 			""");
-		Assert.Equal(new[] { "Buzina_Grave", "5", "", "5" }, shown);
+		Assert.Equal(new[] { "Buzina_Grave", "1", "2", "", "2" }, shown);
 	}
 
 	[Fact]

@@ -120,18 +120,22 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void CrashAndDragClipsSplitAtSpeedTen()
+	public void CrashAndDragClipsSplitAtSpeedTenAndDragsDoNotStack()
 	{
 		string[] shown = Play("""
 			wait 0.02
 			hit Truck Cone 10
 			show Truck AudioSource oneShot
+			wait 1.1
+			drag Truck Cone 9.9
 			drag Truck Cone 9.9
 			show Truck AudioSource oneShot
+			show Truck AudioSource oneShots
+			wait 1.1
 			drag Truck Cone 10
 			show Truck AudioSource oneShot
 			""");
-		Assert.Equal(new[] { "Batida_Forte", "Arrasto_Leve", "Arrasto_Forte" }, shown);
+		Assert.Equal(new[] { "Batida_Forte", "Arrasto_Leve", "2", "Arrasto_Forte" }, shown);
 	}
 
 	[Fact]

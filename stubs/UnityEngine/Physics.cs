@@ -57,19 +57,26 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
-	// Keeps the last one-shot it played, until Stop, so that a run can show it.
+	// Keeps the last one-shot it played, until Stop, so that a run can show it; it is playing until
+	// the longest of its one-shots has had its length of game time.
 	public class AudioSource : Component
 	{
 		public float pitch = 1f;
 		public AudioClip oneShot;
 		public float oneShotVolume;
 		public int oneShots;
+		float ends;
+
+		public bool isPlaying { get { return oneShot && Time.time < ends; } }
 
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 
-		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShot = clip; oneShotVolume = volumeScale; oneShots++; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShot = clip; oneShotVolume = volumeScale; oneShots++; ends = Math.Max(ends, Time.time + clip.length); }
 
 		public void Stop() { oneShot = null; }
 	}
