@@ -18,11 +18,11 @@ public class horn_Truck : MonoBehaviour {
 		// While pressed, the clip starts again each time it ends. On release, Stop cuts it.
 		// atualHorn indexes HornList.
 		if(bntHornPress) {
-			if(!GetComponent<AudioSource>().audio.isPlaying)
-				GetComponent<AudioSource>().audio.PlayOneShot(HornList[atualHorn]);
+			if(!GetComponent<AudioSource>().isPlaying)
+				GetComponent<AudioSource>().PlayOneShot(HornList[atualHorn]);
 		}
 		else
-			GetComponent<AudioSource>().audio.Stop();
+			GetComponent<AudioSource>().Stop();
 	
 	}
 }
