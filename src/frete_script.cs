@@ -198,7 +198,7 @@ public class frete_script : MonoBehaviour {
 			if(CargAtual) {
 
 				// Non-articulated loads ride on the chassis as a child of the truck.
-				CargAtual.GetComponent<Transform>().parent = CaminhaoAtual;
+				CargAtual.parent = CaminhaoAtual;
 			}
 			
 			

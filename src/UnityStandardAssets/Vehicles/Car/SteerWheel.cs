@@ -33,7 +33,7 @@ namespace UnityStandardAssets.Vehicles.Car
 		{
 			
 			// puxar a cena do jogo..
-			CenaAtualNome = Application.loadedLevelName.ToString();
+			CenaAtualNome = Application.loadedLevelName;
 			
 				// puxar variavel da cena teste (ou Cenario no modo mobile)
 				if (CenaAtualNome == "teste" || (AndroidMode && CenaAtualNome == "Cenario")) 
