@@ -39,13 +39,11 @@ public class WowCamera : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Make the rigid body not change rotation	
-		Vector3 angles = transform.eulerAngles;
-		
 		currentDistance = distance;
 		desiredDistance = distance;
 		correctedDistance = distance;
 		
+		// Make the rigid body not change rotation	
 		if (GetComponent<Rigidbody>())
 			GetComponent<Rigidbody>().freezeRotation = true;
 	
@@ -125,18 +123,16 @@ public class WowCamera : MonoBehaviour {
 				
 		// Calcular a posicao da camera
 		Vector3 position = target.position + (rotation * Vector3.forward * desiredDistance - new Vector3(0,-targetHeight,0) ); 
-		Vector3 target2 = new Vector3(target.position.x, target.position.y + targetHeight, target.position.z);
 		
 		
 		// Verificar se existe algo entre a camera e o jogador. Caso sim, alterar a posicao da camera
-		bool isCorrected = false;
 		// A 5-unit ray from the camera forward. On a hit, distance grows by 0.1 per frame up to
 		// maxDistance.
 		if (Physics.Raycast (transform.position,transform.forward, out collisionHit, 5.0f)) 
 		{
 			// Verificar se a camera esta proxima do seu jogador.
 			if (collisionHit.transform && distance < maxDistance) 
-			{ distance += 0.1f; isCorrected = true; }
+			{ distance += 0.1f; }
 
 			// se nao colidir, aproximar a camera.
 			if (!collisionHit.transform)
