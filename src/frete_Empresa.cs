@@ -21,10 +21,10 @@ public class frete_Empresa : MonoBehaviour {
 
 	void Start () 
 	{
-        StartCoroutine(Example());
+        StartCoroutine(EsconderFreteFinal());
 	}
 
-    IEnumerator Example()
+    IEnumerator EsconderFreteFinal()
     {
         print(Time.time);
         // After 2 seconds the final freight point is hidden until a job is requested.
