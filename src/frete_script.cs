@@ -92,7 +92,7 @@ public class frete_script : MonoBehaviour {
 
 				CaminhaoAtual = GameObject.FindGameObjectWithTag("Truck").transform;
 				LocalInstCaminhao = GameObject.Find("LOCAL_FRETE").transform;
-				PauseObj.GetComponent<Pause_Jogo>().MenuPause();
+				PauseObj.MenuPause();
 
 				freteSensor = false;
 
